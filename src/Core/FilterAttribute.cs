@@ -1,0 +1,8 @@
+using System;
+
+namespace Peach.Dashboard.KPI.Core
+{
+    public class FilterAttribute:Attribute
+    {
+    }
+}

@@ -1,0 +1,71 @@
+using Microsoft.AspNetCore.SignalR;
+
+namespace Peach.Dashboard.KPI.Hubs
+{
+
+    /// <summary>
+    /// Part of the KPI Framework. Handles initializing a client when they load the Dashboard. Connects them to receive server side updates
+    /// and maps their dashboard id to their client Id.
+    /// </summary>
+    public class DashboardHub : Microsoft.AspNetCore.SignalR.Hub
+    {
+        public static Dictionary<long, List<string>> ClientConnections = new Dictionary<long, List<string>>();
+
+        public static IHubContext<DashboardHub> context { get; set; }
+
+        public DashboardHub(IHubContext<DashboardHub> hubcontext)
+        {
+            DashboardHub.context = hubcontext;
+        }
+
+
+        /// <summary>
+        /// Called when the dashboard is first loaded by the user
+        /// </summary>
+        /// <param name="id">The id of the dashboard being loaded by the user. This is used to match updates for 
+        /// certain dashboard ids rather than updating all users of any open dashboards</param>
+        public void Init(long id)
+        {
+
+
+            if (!DashboardHub.ClientConnections.ContainsKey(id))
+            {
+                try
+                {
+                    DashboardHub.ClientConnections.Add(id, new List<string> { Context.ConnectionId });
+                }
+                catch (Exception ex)
+                {
+                  
+                }
+            }
+            else
+            {
+                DashboardHub.ClientConnections[id].Add(Context.ConnectionId);
+            }
+        }
+
+        /// <summary>
+        /// Called by a background process to signal to all dashboard connections that they need to reload thier data for kpiid
+        /// </summary>
+        /// <param name="KpiId">This string should match how the kpi is defined in the KPI widget class, ie its full type name</param>
+        public static void UpdateKpi(string KpiId)
+        {
+            var info = ClientConnections;
+            foreach (var client in info)
+            {
+                try
+                {
+                    context.Clients.Clients(client.Value).SendAsync("UpdateKpi", KpiId);
+
+
+                }
+                catch (Exception ex)
+                {
+                    ClientConnections.Remove(client.Key);
+                }
+            }
+
+        }
+    }
+}

@@ -1,0 +1,83 @@
+using Microsoft.AspNetCore.SignalR;
+using Peach.Dashboard.KPI.Core;
+using Peach.Dashboard.KPI.Hubs;
+
+namespace LansaTia.Portal.Views.Dashboard
+{
+
+    /// <summary>
+    /// Banner widget displaying the current time, pushed to connected dashboards every second.
+    /// </summary>
+    public class TimeReport : KPIData
+    {
+        private readonly Microsoft.AspNetCore.Http.IHttpContextAccessor _httpContextAccessor;
+
+        public static bool timeractive { get; set; }
+        private IHubContext<DashboardHub> _hubcontext { get; set; }
+
+        public TimeReport(IHubContext<DashboardHub> hubcontext, Microsoft.AspNetCore.Http.IHttpContextAccessor httpContextAccessor)
+        {
+            _hubcontext = hubcontext;
+            _httpContextAccessor = httpContextAccessor;
+            KPITitle = "Current Time Widget";
+
+            KPIDescription = "";
+            KpiType = KpiTypes.Banner;
+            AllowedUserRoles = new List<int> { 0 };
+            if (!timeractive)
+            {
+                timeractive = true;
+                Task.Run(() =>
+                {
+                    while (true)
+                    {
+
+                        var info = DashboardHub.ClientConnections;
+                        var kpis = new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>("spnTime", DateTime.Now.ToString("HH:mm:ss")) };
+                        foreach (var client in info)
+                        {
+                            try
+                            {
+
+                                if (client.Value != null)
+                                {
+                                    foreach (var connection in client.Value.ToList())
+                                    {
+                                        try
+                                        {
+                                            hubcontext.Clients.Client(connection).SendAsync("kpidynamicUpdate", kpis).Wait();
+
+                                        }
+                                        catch (Exception ex)
+                                        {
+                                            DashboardHub.ClientConnections[client.Key].Remove(connection);
+                                        }
+                                    }
+
+                                }
+                            }
+                            catch (Exception ex) { }
+                        }
+                        Thread.Sleep(1000);
+                    }
+                });
+            }
+
+
+        }
+        public override object GetData()
+        {
+
+            var obj = new KpiBannerModel
+            {
+                Title = "Current Time",
+                Description = $"{DateTime.Now.ToString("HH:mm:ss")}",
+                bgcolor = "white",
+                icon = "fas fa-clock",
+                id = "spnTime"
+            };
+            return obj;
+            
+        }
+    }
+}
