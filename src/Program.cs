@@ -41,7 +41,13 @@ namespace Peach.Dashboard.KPI
         }
         public static void Main(string[] args)
         {
-
+            var builder = WebApplication.CreateBuilder(args);
+            InitBuilder(ref builder);
+            builder.Services.AddControllersWithViews().AddNewtonsoftJson();
+            var app = builder.Build();
+            InitApp(ref app);
+            app.MapControllerRoute("default", "{controller=Dashboard}/{action=Index}/{id?}");
+            app.Run();
         }
     }
 }
