@@ -1,6 +1,10 @@
+using System.Text.Json;
+using Microsoft.AspNetCore.Http.Connections;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.AspNetCore.SignalR.Client;
 using Newtonsoft.Json.Linq;
 using Peach.Dashboard.KPI;
+using Peach.Dashboard.KPI.Hubs;
 using Xunit;
 
 namespace Peach.Dashboard.KPI.Tests
@@ -22,6 +26,68 @@ namespace Peach.Dashboard.KPI.Tests
             var json = JObject.Parse(await _client.GetStringAsync("/Dashboard/GetConfig/LansaTia_Portal_Views_Dashboard_TimeReport"));
             Assert.Equal("spnTime", (string)json["id"]);
             Assert.Equal("Current Time", (string)json["title"]);
+        }
+
+        [Fact]
+        public async Task Index_ServesThePageWithItsScripts()
+        {
+            var html = await _client.GetStringAsync("/");
+            Assert.Contains("/Resource/Get/Peach.Dashboard.KPI.Resources.signalr.min.js", html);
+            Assert.Contains("/Resource/Get/Peach.Dashboard.KPI.Resources.dashboard.js", html);
+        }
+
+        [Fact]
+        public async Task GetKPIModal_ListsTheWidgetsTheUsersRoleMaySee()
+        {
+            var html = await _client.GetStringAsync("/Dashboard/GetKPIModal");
+            Assert.Contains("Current Time Widget", html);
+            Assert.Contains("data-add-kpi=\"LansaTia.Portal.Views.Dashboard.TimeReport\"", html);
+            Assert.DoesNotContain("Managers Only Widget", html);
+        }
+
+        [Fact]
+        public async Task GetKPIView_DrawsTheBanner()
+        {
+            var html = await _client.GetStringAsync("/Dashboard/GetKPIView/LansaTia_Portal_Views_Dashboard_TimeReport");
+            Assert.Contains("<h3>Current Time</h3>", html);
+            Assert.Contains("id=\"spnTime\"", html);
+        }
+
+        [Theory]
+        [InlineData("Peach.Dashboard.KPI.Resources.signalr.min.js", "application/javascript")]
+        [InlineData("Peach.Dashboard.KPI.Resources.dashboard.css", "text/css")]
+        public async Task ResourceGet_ServesEmbeddedFilesWithTheirContentType(string name, string contentType)
+        {
+            var response = await _client.GetAsync("/Resource/Get/" + name);
+            response.EnsureSuccessStatusCode();
+            Assert.Equal(contentType, response.Content.Headers.ContentType.MediaType);
+            Assert.NotEmpty(await response.Content.ReadAsByteArrayAsync());
+        }
+
+        [Fact]
+        public async Task Hub_PushesTheTimeAndWidgetUpdatesToInitialisedDashboards()
+        {
+            await _client.GetStringAsync("/"); // the dashboard's controller loads the widgets, which starts TimeReport's timer
+            var time = new TaskCompletionSource<JsonElement>();
+            var update = new TaskCompletionSource<string>();
+            await using var connection = new HubConnectionBuilder()
+                .WithUrl(new Uri(_factory.Server.BaseAddress, "dashboardhub"), options =>
+                {
+                    options.HttpMessageHandlerFactory = _ => _factory.Server.CreateHandler();
+                    options.Transports = HttpTransportType.LongPolling;
+                })
+                .Build();
+            connection.On<JsonElement>("kpidynamicUpdate", kpis => time.TrySetResult(kpis));
+            connection.On<string>("UpdateKpi", id => update.TrySetResult(id));
+            await connection.StartAsync();
+            await connection.InvokeAsync("Init", 0L);
+
+            var kpi = (await time.Task.WaitAsync(TimeSpan.FromSeconds(10)))[0];
+            Assert.Equal("spnTime", kpi.GetProperty("Key").GetString());
+            Assert.Matches(@"^\d\d:\d\d:\d\d$", kpi.GetProperty("Value").GetString());
+
+            DashboardHub.UpdateKpi("LansaTia.Portal.Views.Dashboard.TimeReport");
+            Assert.Equal("LansaTia.Portal.Views.Dashboard.TimeReport", await update.Task.WaitAsync(TimeSpan.FromSeconds(10)));
         }
     }
 }
