@@ -89,5 +89,48 @@ namespace Peach.Dashboard.KPI.Tests
             DashboardHub.UpdateKpi("LansaTia.Portal.Views.Dashboard.TimeReport");
             Assert.Equal("LansaTia.Portal.Views.Dashboard.TimeReport", await update.Task.WaitAsync(TimeSpan.FromSeconds(10)));
         }
+
+        [Fact]
+        public async Task GetKPIView_DrawsAChartWithItsSeries()
+        {
+            var html = await _client.GetStringAsync("/Dashboard/GetKPIView/Peach_Dashboard_KPI_Tests_SalesChartKpi");
+            Assert.Contains("<div id=\"salesChart\"", html);
+            Assert.Contains("\"series\":[{\"name\":\"Sales\",\"data\":[12.5,40.0]}]", html);
+        }
+
+        [Fact]
+        public async Task GetKPIView_DrawsAPieChartWithoutAnUnsetLegendPosition()
+        {
+            var html = await _client.GetStringAsync("/Dashboard/GetKPIView/Peach_Dashboard_KPI_Tests_SharePieKpi");
+            Assert.Contains("{\"legend\":{\"show\":true},\"series\":[30.0,70.0]", html);
+        }
+
+        [Fact]
+        public async Task GetKPIView_SetsQueryStringValuesOnTheWidgetsPropertiesByType()
+        {
+            var html = await _client.GetStringAsync("/Dashboard/GetKPIView/Peach_Dashboard_KPI_Tests_SalesChartKpi?From=2024-01-31&Months=3&Cumulative=true&Region=North");
+            Assert.Contains("North 3 2024-01-31 True", html);
+        }
+
+        [Fact]
+        public async Task GetConfig_WritesTheChartConfigsRuntimeMembersWithoutIgnoredNulls()
+        {
+            var json = JObject.Parse(await _client.GetStringAsync("/Dashboard/GetConfig/Peach_Dashboard_KPI_Tests_SalesChartKpi"));
+            var config = (JObject)json["config"];
+            Assert.Equal("salesChart", (string)json["id"]);
+            Assert.Equal("bar", (string)config["chart"]["type"]);
+            Assert.Equal(40m, (decimal)config["series"][0]["data"][1]);
+            Assert.False(config.ContainsKey("plotOptions"));
+            Assert.False(((JObject)config["series"][0]).ContainsKey("type"));
+        }
+
+        [Fact]
+        public async Task GetKPIView_DrawsAMapWithItsMarkers()
+        {
+            var html = await _client.GetStringAsync("/Dashboard/GetKPIView/Peach_Dashboard_KPI_Tests_OfficesMapKpi");
+            Assert.Contains("<div id=\"officesMap\"", html);
+            Assert.Contains("{\"url\":\"/office.png\",\"id\":\"office\"}", html);
+            Assert.Contains("\"name\":\"London office\",\"lat\":\"51.5\",\"lng\":\"-0.12\",\"title\":\"London\",\"icon\":\"office\"", html);
+        }
     }
 }

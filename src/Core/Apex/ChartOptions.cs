@@ -30,6 +30,7 @@ namespace Peach.Dashboard.KPI.Core.Apex
     public class Legend
     {
         public bool show { get; set; }
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
         public string position { get; set; }
     }
 
