@@ -10,6 +10,11 @@
         parent.append(document.createRange().createContextualFragment(html));
     }
 
+    function setText(id, text) {
+        var element = document.getElementById(id);
+        if (element) element.textContent = text;
+    }
+
     function addKpi(name) {
         fetch("/Dashboard/GetKPIView/" + name.replace(/\./g, "_"))
             .then(function (response) { return response.text(); })
@@ -30,8 +35,7 @@
                 if (data.config && window.kpiCharts[data.id]) {
                     window.kpiCharts[data.id].updateOptions(data.config);
                 } else if (data.description !== undefined) {
-                    var element = document.getElementById(data.id);
-                    if (element) element.textContent = data.description;
+                    setText(data.id, data.description);
                 }
             });
     }
@@ -53,10 +57,7 @@
 
     var connection = new signalR.HubConnectionBuilder().withUrl("/dashboardhub").withAutomaticReconnect().build();
     connection.on("kpidynamicUpdate", function (kpis) {
-        kpis.forEach(function (kpi) {
-            var element = document.getElementById(kpi.Key);
-            if (element) element.textContent = kpi.Value;
-        });
+        kpis.forEach(function (kpi) { setText(kpi.Key, kpi.Value); });
     });
     connection.on("UpdateKpi", updateKpi);
     connection.start().then(function () {
