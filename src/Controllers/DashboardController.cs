@@ -29,7 +29,7 @@ namespace Peach.Dashboard.KPI.Controllers
             //not ideal to load this in the constructor because it may be called many times. We check to ensure this is initialized before attemping to reload it.
             if (Kpis.Any()) { return; }
 
-            Kpis = new Dictionary<string, KPIData>();
+            var kpis = new Dictionary<string, KPIData>();
             try
             {
 
@@ -39,6 +39,10 @@ namespace Peach.Dashboard.KPI.Controllers
                     try
                     {
                         types.AddRange(assembly.GetTypes().Where(x => typeof(KPIData).IsAssignableFrom(x) && !x.IsInterface && !x.IsAbstract).ToList());
+                    }
+                    catch (ReflectionTypeLoadException ex)
+                    {
+                        types.AddRange(ex.Types.Where(x => x != null && typeof(KPIData).IsAssignableFrom(x) && !x.IsInterface && !x.IsAbstract));
                     }
                     catch (Exception ex) { }
                 }
@@ -52,13 +56,14 @@ namespace Peach.Dashboard.KPI.Controllers
                     {
                         try
                         {
-                            Kpis.Add(type.FullName, obj);
+                            kpis.Add(type.FullName, obj);
                         }
                         catch (Exception e)
                         {
                         }
                     }
                 }
+                Kpis = kpis;
             }
             catch (ReflectionTypeLoadException ex)
             {
@@ -100,11 +105,14 @@ namespace Peach.Dashboard.KPI.Controllers
             id = id.Replace("_", ".");
             if (!Kpis.ContainsKey(id))
             {
-                return null;
+                return NotFound();
+            }
+            if (!IsAllowed(Kpis[id]))
+            {
+                return StatusCode(StatusCodes.Status403Forbidden);
             }
 
-
-            var obj = (KPIData)Kpis[id];
+            var obj = (KPIData)ActivatorUtilities.CreateInstance(_provider, Kpis[id].GetType());
 
             var properties = new List<string>();
             foreach (var property in obj.GetType().GetProperties().ToArray())
@@ -182,8 +190,16 @@ namespace Peach.Dashboard.KPI.Controllers
         /// <returns></returns>
         public ActionResult GetKPIModal()
         {
+            return View(Kpis.Where(x => IsAllowed(x.Value)).Select(x => new KpiModule(x.Value, x.Key)));
+        }
+
+        /// <summary>
+        /// Whether the user's UserType is one of the Kpi's allowed roles, or the Kpi is open to all roles.
+        /// </summary>
+        private bool IsAllowed(KPIData kpi)
+        {
             var UserType = Convert.ToInt32(this.User.FindFirst("UserType")?.Value);
-            return View(Kpis.Where(x => (x.Value.AllowedUserRoles.Count() == 0 || x.Value.AllowedUserRoles.Contains(0) || x.Value.AllowedUserRoles.Contains(UserType))).Select(x => new KpiModule(x.Value, x.Key)));
+            return kpi.AllowedUserRoles.Count() == 0 || kpi.AllowedUserRoles.Contains(0) || kpi.AllowedUserRoles.Contains(UserType);
         }
 
         /// <summary>
@@ -194,7 +210,15 @@ namespace Peach.Dashboard.KPI.Controllers
         public ActionResult GetConfig(string id)
         {
             id = id.Replace("_", ".");
-            var KpiView = Kpis[id];
+            if (!Kpis.ContainsKey(id))
+            {
+                return NotFound();
+            }
+            if (!IsAllowed(Kpis[id]))
+            {
+                return StatusCode(StatusCodes.Status403Forbidden);
+            }
+            var KpiView = (KPIData)ActivatorUtilities.CreateInstance(_provider, Kpis[id].GetType());
             var e = KpiView.GetData();
             KpiView.Dispose();
 

@@ -1,3 +1,4 @@
+using System.Net;
 using System.Text.Json;
 using Microsoft.AspNetCore.Http.Connections;
 using Microsoft.AspNetCore.Mvc.Testing;
@@ -37,12 +38,14 @@ namespace Peach.Dashboard.KPI.Tests
         }
 
         [Fact]
-        public async Task GetKPIModal_ListsTheWidgetsTheUsersRoleMaySee()
+        public async Task WidgetsOutsideTheUsersRole_AreNeitherListedNorServed()
         {
             var html = await _client.GetStringAsync("/Dashboard/GetKPIModal");
             Assert.Contains("Current Time Widget", html);
             Assert.Contains("data-add-kpi=\"LansaTia.Portal.Views.Dashboard.TimeReport\"", html);
             Assert.DoesNotContain("Managers Only Widget", html);
+            Assert.Equal(HttpStatusCode.Forbidden, (await _client.GetAsync("/Dashboard/GetKPIView/Peach_Dashboard_KPI_Tests_ManagerOnlyKpi")).StatusCode);
+            Assert.Equal(HttpStatusCode.Forbidden, (await _client.GetAsync("/Dashboard/GetConfig/Peach_Dashboard_KPI_Tests_ManagerOnlyKpi")).StatusCode);
         }
 
         [Fact]
@@ -110,6 +113,9 @@ namespace Peach.Dashboard.KPI.Tests
         {
             var html = await _client.GetStringAsync("/Dashboard/GetKPIView/Peach_Dashboard_KPI_Tests_SalesChartKpi?From=2024-01-31&Months=3&Cumulative=true&Region=North");
             Assert.Contains("North 3 2024-01-31 True", html);
+            // another request without them gets the widget's own defaults, not the last request's values
+            html = await _client.GetStringAsync("/Dashboard/GetKPIView/Peach_Dashboard_KPI_Tests_SalesChartKpi");
+            Assert.Contains("\" 0 0001-01-01 False\"", html);
         }
 
         [Fact]
