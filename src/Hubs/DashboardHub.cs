@@ -27,22 +27,39 @@ namespace Peach.Dashboard.KPI.Hubs
         public void Init(long id)
         {
 
+            lock (DashboardHub.ClientConnections)
+            {
+                if (!DashboardHub.ClientConnections.ContainsKey(id))
+                {
+                    try
+                    {
+                        DashboardHub.ClientConnections.Add(id, new List<string> { Context.ConnectionId });
+                    }
+                    catch (Exception ex)
+                    {
 
-            if (!DashboardHub.ClientConnections.ContainsKey(id))
-            {
-                try
-                {
-                    DashboardHub.ClientConnections.Add(id, new List<string> { Context.ConnectionId });
+                    }
                 }
-                catch (Exception ex)
+                else
                 {
-                  
+                    DashboardHub.ClientConnections[id].Add(Context.ConnectionId);
                 }
             }
-            else
+        }
+
+        /// <summary>
+        /// Called when a dashboard's connection closes; it gets no more updates.
+        /// </summary>
+        public override Task OnDisconnectedAsync(Exception? exception)
+        {
+            lock (DashboardHub.ClientConnections)
             {
-                DashboardHub.ClientConnections[id].Add(Context.ConnectionId);
+                foreach (var connections in DashboardHub.ClientConnections.Values)
+                {
+                    connections.Remove(Context.ConnectionId);
+                }
             }
+            return base.OnDisconnectedAsync(exception);
         }
 
         /// <summary>
@@ -51,18 +68,19 @@ namespace Peach.Dashboard.KPI.Hubs
         /// <param name="KpiId">This string should match how the kpi is defined in the KPI widget class, ie its full type name</param>
         public static void UpdateKpi(string KpiId)
         {
-            var info = ClientConnections;
+            Dictionary<long, List<string>> info;
+            lock (ClientConnections) { info = ClientConnections.ToDictionary(x => x.Key, x => x.Value?.ToList()); }
             foreach (var client in info)
             {
                 try
                 {
-                    context.Clients.Clients(client.Value).SendAsync("UpdateKpi", KpiId);
+                    context.Clients.Clients(client.Value).SendAsync("UpdateKpi", KpiId).Wait();
 
 
                 }
                 catch (Exception ex)
                 {
-                    ClientConnections.Remove(client.Key);
+                    lock (ClientConnections) { ClientConnections.Remove(client.Key); }
                 }
             }
 

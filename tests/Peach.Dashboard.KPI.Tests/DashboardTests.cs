@@ -68,7 +68,7 @@ namespace Peach.Dashboard.KPI.Tests
         }
 
         [Fact]
-        public async Task Hub_PushesTheTimeAndWidgetUpdatesToInitialisedDashboards()
+        public async Task Hub_PushesUpdatesToInitialisedDashboardsUntilTheyDisconnect()
         {
             await _client.GetStringAsync("/"); // the dashboard's controller loads the widgets, which starts TimeReport's timer
             var time = new TaskCompletionSource<JsonElement>();
@@ -91,6 +91,12 @@ namespace Peach.Dashboard.KPI.Tests
 
             DashboardHub.UpdateKpi("LansaTia.Portal.Views.Dashboard.TimeReport");
             Assert.Equal("LansaTia.Portal.Views.Dashboard.TimeReport", await update.Task.WaitAsync(TimeSpan.FromSeconds(10)));
+
+            var connectionId = connection.ConnectionId;
+            Assert.Contains(connectionId, DashboardHub.ClientConnections[0]);
+            await connection.StopAsync();
+            for (var i = 0; i < 50 && DashboardHub.ClientConnections[0].Contains(connectionId); i++) await Task.Delay(100);
+            Assert.DoesNotContain(connectionId, DashboardHub.ClientConnections[0]);
         }
 
         [Fact]

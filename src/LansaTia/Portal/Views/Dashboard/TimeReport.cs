@@ -13,6 +13,7 @@ namespace LansaTia.Portal.Views.Dashboard
         private readonly Microsoft.AspNetCore.Http.IHttpContextAccessor _httpContextAccessor;
 
         public static bool timeractive { get; set; }
+        private static readonly object timerlock = new object();
         private IHubContext<DashboardHub> _hubcontext { get; set; }
 
         public TimeReport(IHubContext<DashboardHub> hubcontext, Microsoft.AspNetCore.Http.IHttpContextAccessor httpContextAccessor)
@@ -24,15 +25,17 @@ namespace LansaTia.Portal.Views.Dashboard
             KPIDescription = "";
             KpiType = KpiTypes.Banner;
             AllowedUserRoles = new List<int> { 0 };
-            if (!timeractive)
+            bool starttimer;
+            lock (timerlock) { starttimer = !timeractive; timeractive = true; }
+            if (starttimer)
             {
-                timeractive = true;
                 Task.Run(() =>
                 {
                     while (true)
                     {
 
-                        var info = DashboardHub.ClientConnections;
+                        Dictionary<long, List<string>> info;
+                        lock (DashboardHub.ClientConnections) { info = DashboardHub.ClientConnections.ToDictionary(x => x.Key, x => x.Value?.ToList()); }
                         var kpis = new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>("spnTime", DateTime.Now.ToString("HH:mm:ss")) };
                         foreach (var client in info)
                         {
@@ -50,7 +53,7 @@ namespace LansaTia.Portal.Views.Dashboard
                                         }
                                         catch (Exception ex)
                                         {
-                                            DashboardHub.ClientConnections[client.Key].Remove(connection);
+                                            lock (DashboardHub.ClientConnections) { DashboardHub.ClientConnections[client.Key].Remove(connection); }
                                         }
                                     }
 
