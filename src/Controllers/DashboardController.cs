@@ -34,15 +34,16 @@ namespace Peach.Dashboard.KPI.Controllers
             {
 
                 var types = new List<Type>();
+                Func<Type, bool> isWidget = x => typeof(KPIData).IsAssignableFrom(x) && !x.IsInterface && !x.IsAbstract;
                 foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
                 {
                     try
                     {
-                        types.AddRange(assembly.GetTypes().Where(x => typeof(KPIData).IsAssignableFrom(x) && !x.IsInterface && !x.IsAbstract).ToList());
+                        types.AddRange(assembly.GetTypes().Where(isWidget).ToList());
                     }
                     catch (ReflectionTypeLoadException ex)
                     {
-                        types.AddRange(ex.Types.Where(x => x != null && typeof(KPIData).IsAssignableFrom(x) && !x.IsInterface && !x.IsAbstract));
+                        types.AddRange(ex.Types.Where(x => x != null && isWidget(x)));
                     }
                     catch (Exception ex) { }
                 }

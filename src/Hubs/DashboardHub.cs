@@ -63,13 +63,20 @@ namespace Peach.Dashboard.KPI.Hubs
         }
 
         /// <summary>
+        /// A copy of ClientConnections, taken under its lock, that a loop can enumerate while clients connect and disconnect.
+        /// </summary>
+        public static Dictionary<long, List<string>> CopyConnections()
+        {
+            lock (ClientConnections) { return ClientConnections.ToDictionary(x => x.Key, x => x.Value?.ToList()); }
+        }
+
+        /// <summary>
         /// Called by a background process to signal to all dashboard connections that they need to reload thier data for kpiid
         /// </summary>
         /// <param name="KpiId">This string should match how the kpi is defined in the KPI widget class, ie its full type name</param>
         public static void UpdateKpi(string KpiId)
         {
-            Dictionary<long, List<string>> info;
-            lock (ClientConnections) { info = ClientConnections.ToDictionary(x => x.Key, x => x.Value?.ToList()); }
+            var info = CopyConnections();
             foreach (var client in info)
             {
                 try

@@ -34,8 +34,7 @@ namespace LansaTia.Portal.Views.Dashboard
                     while (true)
                     {
 
-                        Dictionary<long, List<string>> info;
-                        lock (DashboardHub.ClientConnections) { info = DashboardHub.ClientConnections.ToDictionary(x => x.Key, x => x.Value?.ToList()); }
+                        var info = DashboardHub.CopyConnections();
                         var kpis = new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>("spnTime", DateTime.Now.ToString("HH:mm:ss")) };
                         foreach (var client in info)
                         {
