@@ -199,8 +199,8 @@ namespace Peach.Dashboard.KPI.Controllers
         /// </summary>
         private bool IsAllowed(KPIData kpi)
         {
-            var UserType = Convert.ToInt32(this.User.FindFirst("UserType")?.Value);
-            return kpi.AllowedUserRoles.Count() == 0 || kpi.AllowedUserRoles.Contains(0) || kpi.AllowedUserRoles.Contains(UserType);
+            var userType = Convert.ToInt32(this.User.FindFirst("UserType")?.Value);
+            return kpi.AllowedUserRoles.Count() == 0 || kpi.AllowedUserRoles.Contains(0) || kpi.AllowedUserRoles.Contains(userType);
         }
 
         /// <summary>
@@ -219,11 +219,11 @@ namespace Peach.Dashboard.KPI.Controllers
             {
                 return StatusCode(StatusCodes.Status403Forbidden);
             }
-            var KpiView = (KPIData)ActivatorUtilities.CreateInstance(_provider, Kpis[id].GetType());
-            var e = KpiView.GetData();
-            KpiView.Dispose();
+            var kpi = (KPIData)ActivatorUtilities.CreateInstance(_provider, Kpis[id].GetType());
+            var data = kpi.GetData();
+            kpi.Dispose();
 
-            return Json(e);
+            return Json(data);
         }
 
 

@@ -76,18 +76,18 @@ namespace Peach.Dashboard.KPI.Hubs
         /// <param name="KpiId">This string should match how the kpi is defined in the KPI widget class, ie its full type name</param>
         public static void UpdateKpi(string KpiId)
         {
-            var info = CopyConnections();
-            foreach (var client in info)
+            var dashboards = CopyConnections();
+            foreach (var dashboard in dashboards)
             {
                 try
                 {
-                    context.Clients.Clients(client.Value).SendAsync("UpdateKpi", KpiId).Wait();
+                    context.Clients.Clients(dashboard.Value).SendAsync("UpdateKpi", KpiId).Wait();
 
 
                 }
                 catch (Exception ex)
                 {
-                    lock (ClientConnections) { ClientConnections.Remove(client.Key); }
+                    lock (ClientConnections) { ClientConnections.Remove(dashboard.Key); }
                 }
             }
 

@@ -56,8 +56,8 @@
     });
 
     var connection = new signalR.HubConnectionBuilder().withUrl("/dashboardhub").withAutomaticReconnect().build();
-    connection.on("kpidynamicUpdate", function (kpis) {
-        kpis.forEach(function (kpi) { setText(kpi.Key, kpi.Value); });
+    connection.on("kpidynamicUpdate", function (updates) {
+        updates.forEach(function (update) { setText(update.Key, update.Value); });
     });
     connection.on("UpdateKpi", updateKpi);
     connection.start().then(function () {

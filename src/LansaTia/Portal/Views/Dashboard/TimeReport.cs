@@ -34,25 +34,25 @@ namespace LansaTia.Portal.Views.Dashboard
                     while (true)
                     {
 
-                        var info = DashboardHub.CopyConnections();
-                        var kpis = new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>("spnTime", DateTime.Now.ToString("HH:mm:ss")) };
-                        foreach (var client in info)
+                        var dashboards = DashboardHub.CopyConnections();
+                        var updates = new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>("spnTime", DateTime.Now.ToString("HH:mm:ss")) };
+                        foreach (var dashboard in dashboards)
                         {
                             try
                             {
 
-                                if (client.Value != null)
+                                if (dashboard.Value != null)
                                 {
-                                    foreach (var connection in client.Value.ToList())
+                                    foreach (var connection in dashboard.Value.ToList())
                                     {
                                         try
                                         {
-                                            hubcontext.Clients.Client(connection).SendAsync("kpidynamicUpdate", kpis).Wait();
+                                            hubcontext.Clients.Client(connection).SendAsync("kpidynamicUpdate", updates).Wait();
 
                                         }
                                         catch (Exception ex)
                                         {
-                                            lock (DashboardHub.ClientConnections) { DashboardHub.ClientConnections[client.Key].Remove(connection); }
+                                            lock (DashboardHub.ClientConnections) { DashboardHub.ClientConnections[dashboard.Key].Remove(connection); }
                                         }
                                     }
 
