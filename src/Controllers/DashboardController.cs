@@ -39,7 +39,7 @@ namespace Peach.Dashboard.KPI.Controllers
                 {
                     try
                     {
-                        types.AddRange(assembly.GetTypes().Where(isWidget).ToList());
+                        types.AddRange(assembly.GetTypes().Where(isWidget));
                     }
                     catch (ReflectionTypeLoadException ex)
                     {
@@ -115,8 +115,7 @@ namespace Peach.Dashboard.KPI.Controllers
 
             var obj = (KPIData)ActivatorUtilities.CreateInstance(_provider, Kpis[id].GetType());
 
-            var properties = new List<string>();
-            foreach (var property in obj.GetType().GetProperties().ToArray())
+            foreach (var property in obj.GetType().GetProperties())
             {
                 try
                 {

@@ -70,15 +70,14 @@ namespace LansaTia.Portal.Views.Dashboard
         public override object GetData()
         {
 
-            var obj = new KpiBannerModel
+            return new KpiBannerModel
             {
                 Title = "Current Time",
-                Description = $"{DateTime.Now.ToString("HH:mm:ss")}",
+                Description = DateTime.Now.ToString("HH:mm:ss"),
                 bgcolor = "white",
                 icon = "fas fa-clock",
                 id = "spnTime"
             };
-            return obj;
             
         }
     }
