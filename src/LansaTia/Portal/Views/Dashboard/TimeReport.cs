@@ -43,7 +43,7 @@ namespace LansaTia.Portal.Views.Dashboard
 
                                 if (dashboard.Value != null)
                                 {
-                                    foreach (var connection in dashboard.Value.ToList())
+                                    foreach (var connection in dashboard.Value)
                                     {
                                         try
                                         {
