@@ -80,14 +80,14 @@ namespace Peach.Dashboard.KPI.Tests
                     options.Transports = HttpTransportType.LongPolling;
                 })
                 .Build();
-            connection.On<JsonElement>("kpidynamicUpdate", kpis => time.TrySetResult(kpis));
+            connection.On<JsonElement>("kpidynamicUpdate", updates => time.TrySetResult(updates));
             connection.On<string>("UpdateKpi", id => update.TrySetResult(id));
             await connection.StartAsync();
             await connection.InvokeAsync("Init", 0L);
 
-            var kpi = (await time.Task.WaitAsync(TimeSpan.FromSeconds(10)))[0];
-            Assert.Equal("spnTime", kpi.GetProperty("Key").GetString());
-            Assert.Matches(@"^\d\d:\d\d:\d\d$", kpi.GetProperty("Value").GetString());
+            var timeUpdate = (await time.Task.WaitAsync(TimeSpan.FromSeconds(10)))[0];
+            Assert.Equal("spnTime", timeUpdate.GetProperty("Key").GetString());
+            Assert.Matches(@"^\d\d:\d\d:\d\d$", timeUpdate.GetProperty("Value").GetString());
 
             DashboardHub.UpdateKpi("LansaTia.Portal.Views.Dashboard.TimeReport");
             Assert.Equal("LansaTia.Portal.Views.Dashboard.TimeReport", await update.Task.WaitAsync(TimeSpan.FromSeconds(10)));
